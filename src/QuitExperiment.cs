@@ -1,0 +1,13 @@
+using UnityEngine;
+public class QuitExperiment : MonoBehaviour {
+    public QuitExperiment() {
+    }
+    void Start() {
+    }
+    void Update() {
+        // Escape quits from any scene, including in the middle of a trial.
+        if (Input.GetKeyUp(KeyCode.Escape)) {
+            Application.Quit();
+        }
+    }
+}
