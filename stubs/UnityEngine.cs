@@ -15,7 +15,12 @@ namespace UnityEngine {
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return a + b * -1; }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		internal float magnitude { get { return (float)Math.Sqrt (Dot (this, this)); } }
-		public Vector3 normalized { get { return magnitude > 1e-5f ? this * (1 / magnitude) : new Vector3 (); } }
+		public Vector3 normalized {
+			get {
+				float length = magnitude;
+				return length > 1e-5f ? this * (1 / length) : new Vector3 ();
+			}
+		}
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		// In degrees; 0 when either vector is zero.
