@@ -9,7 +9,6 @@ using UnityEngine;
 						public FPSInputController playerController;
 						public RecordPos recordingScript;
 						public Camera gameCam;
-						public ClickCallBack () {}
 								void Start () {}
 								void Update () { }
 								void OnMouseUp() {

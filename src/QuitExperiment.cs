@@ -1,7 +1,5 @@
 using UnityEngine;
 public class QuitExperiment : MonoBehaviour {
-    public QuitExperiment() {
-    }
     void Start() {
     }
     void Update() {
