@@ -12,9 +12,9 @@ public class RocksFound : MonoBehaviour {
     /// <summary>
     /// The flag is never cleared when the player leaves, so Enter still works after walking away.
     /// </summary>
-    void OnTriggerEnter(Collider i_Player)
+    void OnTriggerEnter(Collider other)
     {//determine whether currently holding birds
-		if (i_Player.gameObject.tag == "Player") {
+		if (other.gameObject.tag == "Player") {
             LoadScript.rocksFoundGUI = true;
         }
     }
