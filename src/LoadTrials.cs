@@ -122,7 +122,7 @@ public class LoadTrials : MonoBehaviour {
                 }
                 // Both vectors keep only their x component, so this angle can only be 0 or 180
                 // degrees, or 0 if either x is zero.
-                float angle = Vector3.Angle(new Vector3(direction.x, (0), 0), new Vector3(transform.forward.x, (0), 0)); //angle from Start Position to Birds
+                float angle = Vector3.Angle(new Vector3(direction.x, 0, 0), new Vector3(transform.forward.x, 0, 0)); //angle from Start Position to Birds
                 float yRotation = Mathf.Lerp(transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.y + angle, rotateLerpTime);
                 // The rise starts one unit below the destination, so this is true from the first
                 // frame; the response key works as soon as the birds appear.
